@@ -72,7 +72,7 @@ namespace Get_License
 
 
                             //Locate the correct mac address
-                            if (adapter.OperationalStatus.ToString() == "Up" && adapter.NetworkInterfaceType == NetworkInterfaceType.Ethernet && adapter.GetPhysicalAddress().ToString()[0] != '0' && adapter.GetPhysicalAddress().ToString()[1] != '0' && adapter.GetPhysicalAddress().ToString()[2] != '8' && adapter.GetPhysicalAddress().ToString()[3] != '0')
+                            if (adapter.OperationalStatus.ToString() == "Up" && adapter.NetworkInterfaceType == NetworkInterfaceType.Ethernet && (adapter.GetPhysicalAddress().ToString()[0] != '0' || adapter.GetPhysicalAddress().ToString()[1] != '0' || adapter.GetPhysicalAddress().ToString()[2] != '8' || adapter.GetPhysicalAddress().ToString()[3] != '0'))
                             {
                                 macAddress = adapter.GetPhysicalAddress().ToString();
                                 MacAddressText.Text = macAddress;
