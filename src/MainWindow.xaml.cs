@@ -28,8 +28,7 @@ namespace Get_License
             // before the file is read back below, or the reader would see an unflushed file.
             using (StreamWriter writer = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\NSFingerprint.txt"))
             {
-                string strHostName = Dns.GetHostName();
-                writer.WriteLine("Hostname: {0}", strHostName);
+                writer.WriteLine("Hostname: {0}", Dns.GetHostName());
                 try
                 {
                     // DomainName can throw on some hosts; the catch writes a placeholder line so
