@@ -100,12 +100,12 @@ namespace Get_License
             using (StreamReader reader = new StreamReader(Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\NSFingerprint.txt"))
             {
                
-                string line1;
-                while ((line1 = reader.ReadLine()) != null)
+                string line;
+                while ((line = reader.ReadLine()) != null)
                 {
                     // Lines are joined with no separator, so the stored text loses its line
                     // breaks.
-                    fingerPrinterInformation += line1;
+                    fingerPrinterInformation += line;
                 }
                 reader.Close();
             }
